@@ -68,17 +68,14 @@ namespace PgStandIn
 		public string CommandText
 		{
 			set { Inner.CommandText = value; }
-			get { return Inner.CommandText; }
 		}
 		public CommandType CommandType
 		{
 			set { Inner.CommandType = value; }
-			get { return Inner.CommandType; }
 		}
 		public int CommandTimeout
 		{
 			set { Inner.CommandTimeout = value; }
-			get { return Inner.CommandTimeout; }
 		}
 		public PgTransaction Transaction
 		{
