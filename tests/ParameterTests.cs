@@ -25,9 +25,7 @@ namespace Tests
 
 		static string Names( string table)
 		{
-			DataSet ds = new DataSet();
-			new DAO( Db.ConnStr, EunmData.SqlType.SqlServer, "SELECT string_agg( id || name, ',' ORDER BY id) FROM " + table).RunDataSet( ds);
-			return ds.Tables[ 0].Rows[ 0][ 0] as string;
+			return new DAO( Db.ConnStr, EunmData.SqlType.SqlServer, "SELECT string_agg( id || name, ',' ORDER BY id) FROM " + table).RunScalar() as string;
 		}
 
 		[Fact]
