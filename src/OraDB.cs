@@ -249,6 +249,7 @@ namespace BLDAO
 					{
 						// The batch is always emptied, on both success and failure, so the object
 						// can run only once.
+						cmd.Parameters.Clear();
 						_cmdText.Clear();
 						_cmdType.Clear();
 						_pars.Clear();
@@ -291,6 +292,7 @@ namespace BLDAO
 					}
 					finally
 					{
+						cmd.Parameters.Clear();
 						_cmdText.Clear();
 						_cmdType.Clear();
 						_pars.Clear();
@@ -365,6 +367,7 @@ namespace BLDAO
 					}
 					finally
 					{
+						cmd.Parameters.Clear();
 						_cmdText.Clear();
 						_cmdType.Clear();
 						_pars.Clear();
@@ -408,6 +411,7 @@ namespace BLDAO
 					}
 					finally
 					{
+						cmd.Parameters.Clear();
 						_cmdText.Clear();
 						_cmdType.Clear();
 						_pars.Clear();
@@ -462,6 +466,7 @@ namespace BLDAO
 				}
 				finally
 				{
+					cmd.Parameters.Clear();
 					_cmdText.Clear();
 					_cmdType.Clear();
 					_pars.Clear();

@@ -254,6 +254,7 @@ namespace BLDAO
 					{
 						// The batch is always emptied, on both success and failure, so the object
 						// can run only once.
+						cmd.Parameters.Clear();
 						_cmdText.Clear();
 						_cmdType.Clear();
 						_pars.Clear();
@@ -296,6 +297,7 @@ namespace BLDAO
 					}
 					finally
 					{
+						cmd.Parameters.Clear();
 						_cmdText.Clear();
 						_cmdType.Clear();
 						_pars.Clear();
@@ -372,6 +374,7 @@ namespace BLDAO
 					}
 					finally
 					{
+						cmd.Parameters.Clear();
 						_cmdText.Clear();
 						_cmdType.Clear();
 						_pars.Clear();
@@ -415,6 +418,7 @@ namespace BLDAO
 					}
 					finally
 					{
+						cmd.Parameters.Clear();
 						_cmdText.Clear();
 						_cmdType.Clear();
 						_pars.Clear();
@@ -470,6 +474,7 @@ namespace BLDAO
 				}
 				finally
 				{
+					cmd.Parameters.Clear();
 					_cmdText.Clear();
 					_cmdType.Clear();
 					_pars.Clear();

@@ -40,19 +40,17 @@ namespace BLDAO.DBMangager
 		{
 			get
 			{
-				// The type text is read only on first use. "ORA" and "SQL" are matched without
-				// regard to case, and any other text leaves _conType at its default value of
-				// SqlServer.
+				// The type text is read until it is found. "ORA" and "SQL" are matched without
+				// regard to case, and any other text, or no BLDAO_CONNECTIONTYPE setting, leaves
+				// _conType at its default value of SqlServer.
 				if( _strConType == null)
 				{
 					_strConType = ConfigurationSettings.AppSettings[ "BLDAO_CONNECTIONTYPE"] ;
-					// If the BLDAO_CONNECTIONTYPE setting is absent, the value is null and ToUpper
-					// throws here.
-					if( _strConType.ToUpper() == "ORA")
+					if( _strConType != null && _strConType.ToUpper() == "ORA")
 					{
 						_conType = EunmData.SqlType.Oracle ;
 					}
-					else if( _strConType.ToUpper() == "SQL")
+					else if( _strConType != null && _strConType.ToUpper() == "SQL")
 					{
 						_conType = EunmData.SqlType.SqlServer ;
 					}
