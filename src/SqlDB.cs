@@ -318,10 +318,10 @@ namespace BLDAO
 		/// <summary>
 		/// 启动事务执行语句(查询)
 		/// </summary>
-		/// <param name="objDT">返回的DataSet</param>
+		/// <param name="dataset">返回的DataSet</param>
 		/// <param name="isTrancation">是否启用事务(如果启用,则整体执行是否成功.)</param>
 		/// <returns></returns>
-		public void RunDataSet( DataSet objDT, bool isTrancation)
+		public void RunDataSet( DataSet dataset, bool isTrancation)
 		{
 			using( SqlConnection conn = new SqlConnection( _connStr))
 			{
@@ -362,7 +362,7 @@ namespace BLDAO
 							// parameters set above apply to Fill.
 							adapter.SelectCommand = cmd;
 							adapter.Fill( dataTable);
-							objDT.Tables.Add( dataTable);
+							dataset.Tables.Add( dataTable);
 							cmd.Parameters.Clear();
 						}
 						trans2.Commit();
@@ -408,7 +408,7 @@ namespace BLDAO
 							DataTable dataTable = new DataTable();
 							adapter.SelectCommand = cmd;
 							adapter.Fill( dataTable);
-							objDT.Tables.Add( dataTable);
+							dataset.Tables.Add( dataTable);
 							cmd.Parameters.Clear();
 						}
 					}
