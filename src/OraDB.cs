@@ -325,8 +325,8 @@ namespace BLDAO
 				OracleDataAdapter adapter = new OracleDataAdapter();
 				if( isTrancation)
 				{
-					OracleTransaction trans2=conn.BeginTransaction();
-					cmd.Transaction=trans2;
+					OracleTransaction trans=conn.BeginTransaction();
+					cmd.Transaction=trans;
 					try
 					{
 						for( int i = 0 ; i < _cmdText.Count ; i++)
@@ -358,11 +358,11 @@ namespace BLDAO
 							dataset.Tables.Add( dataTable);
 							cmd.Parameters.Clear();
 						}
-						trans2.Commit();
+						trans.Commit();
 					}
 					catch(Exception ex)
 					{
-						trans2.Rollback();
+						trans.Rollback();
 						throw ex;
 					}
 					finally

@@ -332,8 +332,8 @@ namespace BLDAO
 				if( isTrancation)
 				{
 					//启动事务
-					SqlTransaction trans2=conn.BeginTransaction();
-					cmd.Transaction=trans2;
+					SqlTransaction trans=conn.BeginTransaction();
+					cmd.Transaction=trans;
 					try
 					{
 						for( int i = 0 ; i < _cmdText.Count ; i++)
@@ -365,11 +365,11 @@ namespace BLDAO
 							dataset.Tables.Add( dataTable);
 							cmd.Parameters.Clear();
 						}
-						trans2.Commit();
+						trans.Commit();
 					}
 					catch(Exception ex)
 					{
-						trans2.Rollback();
+						trans.Rollback();
 						throw ex;
 					}
 					finally
